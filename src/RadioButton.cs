@@ -113,9 +113,9 @@ namespace mygui
             myRendererOff.material = myGUI.textureAtlas[textureID];
             myRendererOn.material = myGUI.textureAtlas[textureID];
 
-            // Every type other than Image, TwoPatch included, gets the nine-patch mesh.
-            meshFilterOff.mesh = type == MyGUI.GUIImageType.Image ? myGUI.quad : myGUI.ninePatch;
-            meshFilterOn.mesh = type == MyGUI.GUIImageType.Image ? myGUI.quad : myGUI.ninePatch;
+            // Every type other than SinglePatch, TwoPatch included, gets the nine-patch mesh.
+            meshFilterOff.mesh = type == MyGUI.GUIImageType.SinglePatch ? myGUI.quad : myGUI.ninePatch;
+            meshFilterOn.mesh = type == MyGUI.GUIImageType.SinglePatch ? myGUI.quad : myGUI.ninePatch;
 
             uvMapOn = uvMapOn_;
             uvMapOff = uvMapOff_;
