@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace mygui
 {
-	public class Button3D : MonoBehaviour
+	public class Button3D : MonoBehaviour, Focussable
 	{
 		Transform mesh;
 		Transform mesh3D;

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace mygui{
 	/// <summary>
 	/// The GUI manager a game puts in its scene: holds the settings and meshes the controls share,
-	/// plays their sounds and their press animation.
+	/// hands them the touches, plays their sounds and their press animation.
 	/// </summary>
 	public class MyGUI : MonoBehaviour {
 
@@ -36,6 +36,57 @@ namespace mygui{
 			quad = GridMesh(2);
 			ninePatch = GridMesh(4);
 			gameInput = new GameInput();
+		}
+
+		void Update() {
+			gameInput.Update();
+			for(int finger = 0; finger < GameInput.MAX_TOUCHES; finger++){
+				if(gameInput.isTouchDown[finger]){
+					DispatchTouch(GUIEventType.TouchDown, finger);
+				}else if(gameInput.isTouchMoved[finger]){
+					DispatchTouch(GUIEventType.TouchMoved, finger);
+				}else if(gameInput.isTouchUp[finger]){
+					DispatchTouch(GUIEventType.TouchUp, finger);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Hands the touch to the nearest collider on this GUI's layer that is tagged SELECT_LEVEL_0.
+		/// A TouchDown first ends the focus of another control, and goes no further if that one blocks.
+		/// </summary>
+		void DispatchTouch(GUIEventType type, int finger) {
+			RaycastHit hit;
+			GameObject touched = null;
+			if(Physics.Raycast(guiCamera.ScreenPointToRay(gameInput.touchPosition[finger]), out hit, Mathf.Infinity, 1 << layer) && hit.collider.gameObject.tag == SELECT_LEVEL_0){
+				touched = hit.collider.gameObject;
+			}
+			// A Button3D's collider sits on its "Mesh" child.
+			Transform parent = touched == null ? null : touched.transform.parent;
+			Button3D button3D = parent == null ? null : parent.GetComponent<Button3D>();
+
+			if(type == GUIEventType.TouchDown && guiInFocus != null && !guiInFocus.IsSameAs(button3D != null ? parent.gameObject : touched)){
+				Focussable lost = guiInFocus;
+				lost.LostFocus();
+				if(lost.IsBlocking()){
+					return;
+				}
+			}
+			if(touched == null){
+				return;
+			}
+			if(type == GUIEventType.TouchDown && button3D != null){
+				guiInFocus = button3D;
+				button3D.Select();
+			}
+			RasteredLever lever = touched.GetComponent<RasteredLever>();
+			if(type == GUIEventType.TouchDown && lever != null){
+				lever.Select(new GUIEvent(type, hit.point, touched, null, finger));
+			}
+			GUIObject guiObject = touched.GetComponent<GUIObject>();
+			if(guiObject != null){
+				guiObject.TouchEvent(new GUIEvent(type, hit.point, touched, guiObject, finger));
+			}
 		}
 
 		public void PlaySound(int sound) {

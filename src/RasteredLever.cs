@@ -66,7 +66,7 @@ namespace mygui
             {
                 if(myGUI.gameInput.isTouchMoved[finger])
                 {
-                    Vector3 v3 = myGUI.guiCamera.ScreenToWorldPoint(myGUI.gameInput.touchPosition[0]);
+                    Vector3 v3 = myGUI.guiCamera.ScreenToWorldPoint(myGUI.gameInput.touchPosition[finger]);
                     // With stepWidth 0.5 and a touch 1.3 right of zero, floor(2.6) gives step 2;
                     // touches left of zero give 0 and anything past step 14 gives 14.
                     int pos_ = Mathf.Clamp(Mathf.FloorToInt((v3.x - zeroPosWorld.x) / stepWidth), 0, RASTER_MAX);

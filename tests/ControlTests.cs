@@ -108,11 +108,11 @@ public class ControlTests : Scene {
 		RadioButton[] buttons = MakeRadioBox(values, out RadioBox box);
 		Frames(1);
 
-		buttons[1].TouchEvent(new GUIEvent(MyGUI.GUIEventType.TouchDown, Vector3.zero, buttons[1].gameObject, buttons[1], 0));
+		TouchAt(TouchPhase.Began, 0, 2, -3);
 		Assert.Equal(new[]{7}, sounds);
 		Assert.Equal(new[]{MyGUI.GUIState.Off, MyGUI.GUIState.On, MyGUI.GUIState.Off}, buttons.Select(b => b.state));
 		Transform pressed = buttons[1].transform.FindChild("1");
-		Frames(6);
+		Frames(5);
 		Assert.True(pressed.localScale.x < 1);
 		Assert.Empty(values);
 		Frames(10);
@@ -141,10 +141,46 @@ public class ControlTests : Scene {
 	}
 
 	[Fact]
-	public void Button3DIsSizedAndSelected() {
+	public void TouchesReachTheTouchedControl() {
+		List<GUIEvent> events = new List<GUIEvent>();
+		ImageButton image = MakeImageButton(MyGUI.GUIImageType.SinglePatch, new Vector3(2, 1, 1), events.Add);
+		Button button = MakeButton(events.Add);
+		button.transform.position = new Vector3(4, 0, 0);
+		TouchAt(TouchPhase.Began, 2, 0.5f, 0.25f);
+		TouchAt(TouchPhase.Moved, 2, 0.75f, 0.25f);
+		TouchAt(TouchPhase.Ended, 2, 0.75f, 0.25f);
+		TouchAt(TouchPhase.Began, 0, 4, 0);
+		Assert.Equal(new[]{MyGUI.GUIEventType.TouchDown, MyGUI.GUIEventType.TouchMoved, MyGUI.GUIEventType.TouchUp, MyGUI.GUIEventType.TouchDown}, events.Select(e => e.type));
+		Assert.Equal(new[]{2, 2, 2, 0}, events.Select(e => e.fingerID));
+		Near(new Vector3(0.75f, 0.25f, 0), events[1].pos);
+		Assert.Same(image.gameObject, events[0].gameObject);
+		Assert.Same(image, events[0].guiObject);
+		Assert.Same(button, events[3].guiObject);
+	}
+
+	[Fact]
+	public void OnlyTheNearestTaggedColliderOnTheLayerIsTouched() {
+		List<GUIEvent> events = new List<GUIEvent>();
+		MakeImageButton(MyGUI.GUIImageType.SinglePatch, Vector3.one, events.Add).Hide();
+		MakeImageButton(MyGUI.GUIImageType.SinglePatch, Vector3.one, events.Add).gameObject.layer = 9;
+		MakeImageButton(MyGUI.GUIImageType.SinglePatch, Vector3.one, events.Add).gameObject.tag = "Untagged";
+		TouchAt(TouchPhase.Began, 0, 0, 0);
+		Assert.Empty(events);
+
+		ImageButton far = MakeImageButton(MyGUI.GUIImageType.SinglePatch, Vector3.one, events.Add);
+		ImageButton near = MakeImageButton(MyGUI.GUIImageType.SinglePatch, Vector3.one, events.Add);
+		near.transform.position = new Vector3(0, 0, -1);
+		TouchAt(TouchPhase.Began, 0, 0, 0);
+		Assert.Same(near, events.Single().guiObject);
+	}
+
+	[Fact]
+	public void Button3DTakesTheFocusUntilTheNextTouch() {
 		GameObject root = new GameObject("button3D");
 		Transform mesh = MakeQuad().transform;
 		mesh.gameObject.name = "Mesh";
+		mesh.gameObject.tag = MyGUI.SELECT_LEVEL_0;
+		mesh.gameObject.layer = gui.layer;
 		mesh.parent = root.transform;
 		mesh.gameObject.AddComponent<BoxCollider>();
 		Button3D button = root.AddComponent<Button3D>();
@@ -153,15 +189,48 @@ public class ControlTests : Scene {
 		List<int> soundsAtSelect = new List<int>();
 		button.Initialize(gui, () => soundsAtSelect.AddRange(sounds), Vector3.one, model);
 		Near(new Vector3(2.2f, 2.2f, 2.2f), mesh.localScale);
+		root.transform.position = new Vector3(-4, 2, 0);
 
-		button.Select();
+		List<GUIEvent> events = new List<GUIEvent>();
+		MakeImageButton(MyGUI.GUIImageType.SinglePatch, Vector3.one, events.Add);
+		TouchAt(TouchPhase.Began, 0, -4, 2);
 		Assert.Equal(new[]{42}, soundsAtSelect);
+		TouchAt(TouchPhase.Began, 0, 0, 0);
+		Assert.Empty(events);
+		TouchAt(TouchPhase.Began, 0, 0, 0);
+		Assert.Single(events);
 
 		SkinnedMeshRenderer skin = root.GetComponentInChildren<SkinnedMeshRenderer>();
 		Assert.NotSame(model.GetComponent<SkinnedMeshRenderer>(), skin);
 		button.Hide();
 		Assert.False(mesh.renderer.enabled || skin.enabled || mesh.collider.enabled);
+		TouchAt(TouchPhase.Began, 0, -4, 2);
+		Assert.Single(soundsAtSelect);
 		button.Show();
 		Assert.True(mesh.renderer.enabled && skin.enabled && mesh.collider.enabled);
+	}
+
+	[Fact]
+	public void LeverFollowsItsFingerInWholeSteps() {
+		GameObject gameObject = MakeQuad();
+		gameObject.AddComponent<BoxCollider>();
+		gameObject.tag = MyGUI.SELECT_LEVEL_0;
+		gameObject.layer = gui.layer;
+		RasteredLever lever = gameObject.AddComponent<RasteredLever>();
+		List<int> steps = new List<int>();
+		lever.Initialize(gui, steps.Add, 0, new Vector4(0, 0, 1, 1), new Vector3(0.5f, 1, 1), 0, new Vector3(-3, -2, 0), 0.4f, null);
+		TouchAt(TouchPhase.Began, 0, 5, 4);
+		TouchAt(TouchPhase.Ended, 0, 5, 4);
+		TouchAt(TouchPhase.Began, 1, -3, -2);
+		TouchAt(TouchPhase.Moved, 1, -1.9f, -2);
+		Assert.Equal(-2.2f, lever.transform.position.x, 4);
+		TouchAt(TouchPhase.Moved, 1, -1.85f, -2);
+		TouchAt(TouchPhase.Moved, 1, 10, -2);
+		TouchAt(TouchPhase.Moved, 1, -5, -2);
+		TouchAt(TouchPhase.Ended, 1, -5, -2);
+		TouchAt(TouchPhase.Moved, 1, 0, -2);
+		Assert.Equal(new[]{2, 14, 0}, steps);
+		Assert.Equal(new[]{42, 42, 42}, sounds);
+		Assert.Equal(0, lever.pos);
 	}
 }

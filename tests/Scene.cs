@@ -34,6 +34,13 @@ public class Scene {
 		}
 	}
 
+	/// <summary>
+	/// One frame in which the finger touches the screen over the given world point.
+	/// </summary>
+	protected static void TouchAt(TouchPhase phase, int finger, float x, float y) {
+		MonoBehaviour.RunFrame(1 / 60f, new Touch{fingerId = finger, phase = phase, position = new Vector2(400 + 60 * x, 300 + 60 * y)});
+	}
+
 	protected ImageButton MakeImageButton(MyGUI.GUIImageType type, Vector3 scale, TouchDelegateInfo touchDelegate = null) {
 		ImageButton button = new GameObject().AddComponent<ImageButton>();
 		button.Initialize(gui, touchDelegate, 1, new Vector4(0, 0.5f, 0.5f, 1), scale, type, 5, "image");

@@ -170,5 +170,9 @@ namespace UnityEngine{
 			float height = 2 * orthographicSize;
 			return transform.position + new Vector3((p.x / pixelWidth - 0.5f) * height * aspect, (p.y / pixelHeight - 0.5f) * height, p.z);
 		}
+
+		public Ray ScreenPointToRay(Vector3 p){
+			return new Ray(ScreenToWorldPoint(new Vector3(p.x, p.y, 0)), Vector3.forward);
+		}
 	}
 }
