@@ -58,7 +58,10 @@ namespace UnityEngine{
 		void Add(Component component){
 			component.gameObject = this;
 			components.Add(component);
-			(component as MonoBehaviour)?.Call("Awake");
+			if(component is MonoBehaviour behaviour){
+				behaviour.started = false;
+				behaviour.Call("Awake");
+			}
 		}
 
 		public T GetComponent<T>(){
@@ -124,7 +127,7 @@ namespace UnityEngine{
 	}
 
 	public class MonoBehaviour : Behaviour {
-		bool started;
+		internal bool started;
 
 		/// <summary>
 		/// Awake, Start and Update may be private: they are found by name, as Unity does.
