@@ -24,7 +24,7 @@ namespace UnityEngine{
 			return GameObject.scene.SelectMany(g => g.components).OfType<T>().ToArray();
 		}
 
-		protected Object Copy(){
+		internal Object Copy(){
 			Object copy = (Object)MemberwiseClone();
 			copy.instanceID = ++nextInstanceID;
 			return copy;
@@ -86,7 +86,7 @@ namespace UnityEngine{
 			clone.transform.localPosition = transform.localPosition;
 			clone.transform.localScale = transform.localScale;
 			foreach(Component component in components.Where(c => !(c is Transform))){
-				clone.Add(component.Copy());
+				clone.Add((Component)component.Copy());
 			}
 			foreach(Transform child in transform.children.ToArray()){
 				child.gameObject.Clone(clone.transform);
@@ -116,10 +116,6 @@ namespace UnityEngine{
 
 		public T GetComponentInChildren<T>(){
 			return gameObject.GetComponentInChildren<T>();
-		}
-
-		internal new Component Copy(){
-			return (Component)base.Copy();
 		}
 	}
 
