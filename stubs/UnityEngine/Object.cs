@@ -209,7 +209,11 @@ namespace UnityEngine{
 		}
 
 		public Vector3 InverseTransformPoint(Vector3 p){
-			return Divide(p - position, lossyScale);
+			return InverseTransformVector(p - position);
+		}
+
+		public Vector3 InverseTransformVector(Vector3 v){
+			return Divide(v, lossyScale);
 		}
 
 		public void Rotate(Vector3 axis, float angle){
