@@ -166,7 +166,8 @@ namespace mygui
 
         public void Show()
         {
-            myRendererOn.enabled = true;
+            // The On image comes back only for a button that is On.
+            myRendererOn.enabled = state == MyGUI.GUIState.On;
             myRendererOff.enabled = true;
             myCollider.enabled = true;
         }

@@ -35,7 +35,8 @@ public class ControlTests : Scene {
 		label.Initialize(gui, "text", 1, TextAlignment.Left, TextAnchor.UpperLeft, "label", 10);
 		Frames(1);
 
-		Renderer[] renderers = {button.renderer, image.renderer, radio.renderer, radio.transform.FindChild("0").renderer, label.renderer};
+		Renderer radioOn = radio.transform.FindChild("0").renderer;
+		Renderer[] renderers = {button.renderer, image.renderer, radio.renderer, label.renderer};
 		Collider[] colliders = {button.collider, image.collider, radio.collider};
 		button.Hide();
 		image.Hide();
@@ -49,6 +50,13 @@ public class ControlTests : Scene {
 		label.Show();
 		Assert.All(renderers, r => Assert.True(r.enabled));
 		Assert.All(colliders, c => Assert.True(c.enabled));
+		// A radio button shows its On image again only while it is On.
+		Assert.False(radioOn.enabled);
+		radio.SetState(MyGUI.GUIState.On);
+		radio.Hide();
+		Assert.False(radioOn.enabled);
+		radio.Show();
+		Assert.True(radioOn.enabled);
 
 		image.SetAlpha(0.5f);
 		button.SetAlpha(0.25f);
@@ -187,9 +195,10 @@ public class ControlTests : Scene {
 		GameObject model = new GameObject("model");
 		model.AddComponent<SkinnedMeshRenderer>().sharedMesh = new Mesh{vertices = new[]{new Vector3(-1, -1, -1), new Vector3(1, 1, 1)}};
 		List<int> soundsAtSelect = new List<int>();
+		// Placed away from the origin first: the Mesh child's size does not depend on where it is.
+		root.transform.position = new Vector3(-4, 2, 0);
 		button.Initialize(gui, () => soundsAtSelect.AddRange(sounds), Vector3.one, model);
 		Near(new Vector3(2.2f, 2.2f, 2.2f), mesh.localScale);
-		root.transform.position = new Vector3(-4, 2, 0);
 
 		List<GUIEvent> events = new List<GUIEvent>();
 		MakeImageButton(MyGUI.GUIImageType.SinglePatch, Vector3.one, events.Add);
