@@ -82,6 +82,7 @@ namespace mygui
 			startScale = new Vector3(START_SCALE, START_SCALE, 1);
 			backgroundOuter.localScale = startScale;
 			backgroundOuter.renderer.enabled = true;
+			backgroundInner.renderer.enabled = false;
 			backgroundInner.localScale = startScale;
 			backgroundOuter.renderer.material.color = startColor;
 			backgroundInner.renderer.material.color = startColor;
