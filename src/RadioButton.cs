@@ -24,7 +24,7 @@ namespace mygui
         private Vector3 defaultSize;
         private Vector4 uvMapOn;
         private Vector4 uvMapOff;
-        private GameObject objectOff;
+        private GameObject objectOn;
 
         public Vector3 DefaultSize
         {
@@ -56,11 +56,11 @@ namespace mygui
 
             // This child carries meshFilterOn and myRendererOn, one unit off in z from the Off
             // quad.
-            objectOff = new GameObject();
-            objectOff.transform.parent = transform;
-            objectOff.transform.localPosition = new Vector3(0, 0, -1);
-            meshFilterOn = objectOff.AddComponent<MeshFilter>();
-            myRendererOn = objectOff.AddComponent<MeshRenderer>();
+            objectOn = new GameObject();
+            objectOn.transform.parent = transform;
+            objectOn.transform.localPosition = new Vector3(0, 0, -1);
+            meshFilterOn = objectOn.AddComponent<MeshFilter>();
+            myRendererOn = objectOn.AddComponent<MeshRenderer>();
             myRendererOn.castShadows = false;
             myRendererOn.receiveShadows = false;
 
@@ -105,9 +105,9 @@ namespace mygui
             // The child gets the same name, so a handler that parses the name of the child passed
             // in TouchEvent still reads the button's index.
             gameObject.name = name;
-            objectOff.name = name;
+            objectOn.name = name;
             gameObject.layer = myGUI.layer;
-            objectOff.layer = myGUI.layer;
+            objectOn.layer = myGUI.layer;
             transform.localScale = scale;
 
             myRendererOff.material = myGUI.textureAtlas[textureID];
@@ -130,7 +130,7 @@ namespace mygui
         public void TouchEvent(GUIEvent e)
         {
             // Handlers receive the child object as e.gameObject, not this one.
-            e.gameObject = objectOff;
+            e.gameObject = objectOn;
             touchDelegateInfo.Invoke(e);
         }
 
