@@ -37,7 +37,7 @@ public class Button : MonoBehaviour, GUIObject {
 		// The collider is added here so every button is hit-testable without one in the prefab;
 		// Hide and Show toggle it.
 		myCollider = gameObject.AddComponent<BoxCollider>();
-		myCollider.size = new Vector3(1f, 1f, 1f);
+		myCollider.size = Vector3.one;
 		gameObject.tag = MyGUI.SELECT_LEVEL_0;
 		
 		this.id = gameObject.GetInstanceID();

@@ -36,7 +36,7 @@ namespace mygui
 			mySkinnedMeshRenderer = mesh3D.GetComponentInChildren<SkinnedMeshRenderer>();
 			// Sizes the Mesh child to the skinned model's world bounds, converted into local
 			// space, plus 10%. With bounds of 2 at unit scale it becomes 2.2.
-			mesh.localScale = transform.InverseTransformVector(Vector3.Scale(mySkinnedMeshRenderer.bounds.size,new Vector3(1,1,1)))*1.1f;
+			mesh.localScale = transform.InverseTransformVector(mySkinnedMeshRenderer.bounds.size)*1.1f;
 			myRenderer = GetComponentInChildren<Renderer>();
 		}
 		
