@@ -4,9 +4,9 @@ namespace mygui{
 	public class GUIEvent {
 
 		public MyGUI.GUIEventType type; 		//Event type
-		public Vector3 pos; 			//Touch posiotion (in World coordinates)
+		public Vector3 pos; 			//Touch position (in World coordinates)
 		public float time; 			//Touch time
-		public int fingerID; 			//Touch oder ID (of multiitouches)
+		public int fingerID; 			//Touch order ID (of multitouches)
 		
 		public GameObject gameObject; 	//The gameObject that was touched
 		public GUIObject guiObject; 	//The gui object of the gameObject
